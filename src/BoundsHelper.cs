@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public static class BoundsHelper
+{
+    public static UnityEngine.Rect ToRect2D(this UnityEngine.Bounds b)
+    {
+        return new UnityEngine.Rect(b.min.x, b.min.y, b.size.x, b.size.y);
+    }
+
+    /// <summary>
+    /// Builds bounds from any two opposite corners in either order. For example, (2,0,0) and
+    /// (0,4,0) give centre (1,2,0) and size (2,4,0).
+    /// </summary>
+    public static UnityEngine.Bounds Create(UnityEngine.Vector3 p1, UnityEngine.Vector3 p2)
+    {
+        UnityEngine.Vector3 vector3 = p2 - p1;
+        UnityEngine.Vector3 vector31 = p1 + vector3 * 0.5f;
+        UnityEngine.Vector3 vector32 = new UnityEngine.Vector3(UnityEngine.Mathf.Abs(vector3.x), UnityEngine.Mathf.Abs(vector3.y), UnityEngine.Mathf.Abs(vector3.z));
+        return new UnityEngine.Bounds(vector31, vector32);
+    }
+
+    /// <summary>
+    /// Bounds is a struct passed by value here, so the caller's copy does not change.
+    /// </summary>
+    public static void ResetMinMax(this UnityEngine.Bounds b)
+    {
+        b.SetMinMax(new UnityEngine.Vector3(float.MaxValue, float.MaxValue), new UnityEngine.Vector3(float.MinValue, float.MinValue));
+    }
+
+    /// <summary>
+    /// Expand grows the size by its argument, so size*(value-1) makes the final size size*value.
+    /// For example, size 4 scaled by 1.5 becomes 6, with the centre fixed.
+    /// </summary>
+    public static void Scale(ref UnityEngine.Bounds b, float value)
+    {
+        UnityEngine.Vector3 vector3 = UnityEngine.Vector3.zero;
+        vector3 = b.size;
+        vector3 = vector3 * (value - 1f);
+        b.Expand(vector3);
+    }
+
+    public static void Scale(ref UnityEngine.Bounds b, UnityEngine.Vector3 scale)
+    {
+        UnityEngine.Vector3 vector3 = UnityEngine.Vector3.zero;
+        vector3 = b.size;
+        vector3.x = vector3.x * (scale.x - 1f);
+        vector3.y = vector3.y * (scale.y - 1f);
+        vector3.z = vector3.z * (scale.z - 1f);
+        b.Expand(vector3);
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Tracks idle and handed-out objects in two sets; subclasses decide how objects are made and
+/// destroyed.
+/// </summary>
+public abstract class ObjectsPool<TObject> where TObject : class
+{
+    private HashSet<TObject> m_Pool;
+
+    private HashSet<TObject> m_ActiveObjects;
+
+    protected ObjectsPool()
+    {
+        this.m_Pool = new HashSet<TObject>();
+        this.m_ActiveObjects = new HashSet<TObject>();
+    }
+
+    public void Clear()
+    {
+        foreach (TObject mPool in this.m_Pool)
+        {
+            this.destroyObject(mPool);
+        }
+        this.m_Pool.Clear();
+        foreach (TObject mActiveObject in this.m_ActiveObjects)
+        {
+            this.destroyObject(mActiveObject);
+        }
+        this.m_ActiveObjects.Clear();
+    }
+
+    protected abstract void destroyObject(TObject aObj);
+
+    /// <summary>
+    /// Marks every handed-out object idle at once without destroying any.
+    /// </summary>
+    public void Flush()
+    {
+        foreach (TObject mActiveObject in this.m_ActiveObjects)
+        {
+            this.m_Pool.Add(mActiveObject);
+        }
+        this.m_ActiveObjects.Clear();
+    }
+
+    /// <summary>
+    /// Takes an arbitrary idle object, since set order is unspecified, or creates one if none are
+    /// idle.
+    /// </summary>
+    public TObject GetObject()
+    {
+        TObject tObject = default(TObject);
+        if (this.m_Pool.Count <= 0)
+        {
+            tObject = this.createObject();
+        }
+        else
+        {
+            HashSet<TObject>.Enumerator enumerator = this.m_Pool.GetEnumerator();
+            enumerator.MoveNext();
+            tObject = enumerator.Current;
+            this.m_Pool.Remove(tObject);
+        }
+        this.m_ActiveObjects.Add(tObject);
+        return tObject;
+    }
+
+    protected abstract TObject createObject();
+
+    /// <summary>
+    /// Adds the object to the idle set even if the pool never handed it out; adding it twice has no
+    /// effect.
+    /// </summary>
+    public void ReturnObject(TObject aObj)
+    {
+        bool flag = this.m_ActiveObjects.Remove(aObj);
+        bool flag1 = this.m_Pool.Add(aObj);
+    }
+}
