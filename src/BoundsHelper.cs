@@ -20,9 +20,9 @@ public static class BoundsHelper
     }
 
     /// <summary>
-    /// Bounds is a struct passed by value here, so the caller's copy does not change.
+    /// Bounds is a struct, so it is taken by reference for the caller's own bounds to change.
     /// </summary>
-    public static void ResetMinMax(this UnityEngine.Bounds b)
+    public static void ResetMinMax(this ref UnityEngine.Bounds b)
     {
         b.SetMinMax(new UnityEngine.Vector3(float.MaxValue, float.MaxValue), new UnityEngine.Vector3(float.MinValue, float.MinValue));
     }

@@ -16,10 +16,9 @@ namespace math
         private Rect m_Area;
 
         /// <summary>
-        /// With joinIntersections set, overlapping rectangles are merged, and j steps back after
-        /// each removal so the next rectangle is not skipped. A merge can create a new overlap with
-        /// an already-checked rectangle, and that overlap is not rechecked. Note that the caller's
-        /// list is changed in place.
+        /// With joinIntersections set, overlapping rectangles are merged, and after each merge the
+        /// check starts over, so the grown rectangle is checked against all the others again. Note
+        /// that the caller's list is changed in place.
         /// </summary>
         private AreaSplit(Rect area, List<Rect> rectangles, bool joinIntersections)
         {
@@ -33,7 +32,8 @@ namespace math
                         {
                             rectangles[i] = RectHelper.JoinRects(rectangles[i], rectangles[j]);
                             rectangles.RemoveAt(j);
-                            j--;
+                            i = -1;
+                            break;
                         }
                     }
                 }
