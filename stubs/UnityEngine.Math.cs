@@ -97,8 +97,9 @@ namespace UnityEngine
             this.yMax = y + height;
         }
 
-        public Rect(Rect source) : this(source.xMin, source.yMin, source.xMax - source.xMin, source.yMax - source.yMin)
+        public Rect(Rect source)
         {
+            this = source;
         }
 
         public override string ToString()
