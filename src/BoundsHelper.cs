@@ -24,7 +24,7 @@ public static class BoundsHelper
     /// </summary>
     public static void ResetMinMax(this ref UnityEngine.Bounds b)
     {
-        b.SetMinMax(new UnityEngine.Vector3(float.MaxValue, float.MaxValue), new UnityEngine.Vector3(float.MinValue, float.MinValue));
+        b.SetMinMax(new UnityEngine.Vector3(float.MaxValue, float.MaxValue, float.MaxValue), new UnityEngine.Vector3(float.MinValue, float.MinValue, float.MinValue));
     }
 
     /// <summary>

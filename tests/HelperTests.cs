@@ -90,6 +90,7 @@ public class HelperTests : SceneTest
             }
         }
         Assert.Equal(RectHelper.GetArea(area), sum);
+        Assert.Equal(2, AreaSplit.Split(area, new List<Rect>() { new Rect(1f, 1f, 8f, 8f), new Rect(5f, 5f, 8f, 8f) }, false).Count);
     }
 
     [Fact]
@@ -131,7 +132,7 @@ public class HelperTests : SceneTest
         Assert.Equal(new Vector3(6f, 3f, 0f), bounds.size);
         Assert.Equal(new Vector3(1f, 2f, 0f), bounds.center);
         Bounds expected = bounds;
-        expected.SetMinMax(new Vector3(float.MaxValue, float.MaxValue), new Vector3(float.MinValue, float.MinValue));
+        expected.SetMinMax(new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), new Vector3(float.MinValue, float.MinValue, float.MinValue));
         bounds.ResetMinMax();
         Assert.Equal(expected, bounds);
     }

@@ -212,7 +212,8 @@ namespace math
 
             /// <summary>
             /// A region with a single piece is done. A cut at X is used when one is found;
-            /// otherwise the cut is taken on Y.
+            /// otherwise the cut is taken on Y. With no clean cut on either axis the region stays
+            /// as it is.
             /// </summary>
             public void Split()
             {
@@ -228,6 +229,10 @@ namespace math
                 if (!splitLine.isX)
                 {
                     num = this.findSplitIndex(this.m_CoordsY);
+                    if (num < 0)
+                    {
+                        return;
+                    }
                 }
                 // The cut lies midway between the closing edge and the next opening edge. For
                 // example, edges at 10 and 20 give a cut at 15.
