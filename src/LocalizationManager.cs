@@ -47,7 +47,7 @@ public class LocalizationManager : Singleton<LocalizationManager>
     {
         this.mParsers = new Dictionary<string, POParser>();
         this.mLocData = new Dictionary<LocalizationManager.E_Locales, Dictionary<string, TextAsset>>();
-        this.mDefaultFileName = "default";
+        this.mDefaultFileName = LocalizationManager.DEF_FILE_NAME;
         this.mCurrentLocale = this.DetectDefaultLocale();
         this.mPluralParser = new PluralParser(this.mCurrentLocale);
         this.SwitchToLocale(this.mCurrentLocale, true, false);
@@ -70,13 +70,13 @@ public class LocalizationManager : Singleton<LocalizationManager>
     /// </summary>
     public void SetFile(LocalizationManager.E_Locales localeKey, LocalizationManager.SLocFile file)
     {
-        Dictionary<string, TextAsset> mLocDatum;
-        if (!this.mLocData.TryGetValue(localeKey, out mLocDatum))
+        Dictionary<string, TextAsset> files;
+        if (!this.mLocData.TryGetValue(localeKey, out files))
         {
-            mLocDatum = new Dictionary<string, TextAsset>();
-            this.mLocData.Add(localeKey, mLocDatum);
+            files = new Dictionary<string, TextAsset>();
+            this.mLocData.Add(localeKey, files);
         }
-        mLocDatum[file.name] = file.file;
+        files[file.name] = file.file;
         if (localeKey == this.mCurrentLocale && this.mParsers.ContainsKey(file.name))
         {
             this.mParsers.Remove(file.name);
@@ -90,19 +90,15 @@ public class LocalizationManager : Singleton<LocalizationManager>
     /// </summary>
     public string GetFileContent(string fileName)
     {
-        string text;
-        string str;
         try
         {
-            text = this.mLocData[this.mCurrentLocale][fileName].text;
+            return this.mLocData[this.mCurrentLocale][fileName].text;
         }
         catch (Exception exception)
         {
             Debug.LogException(exception);
-            str = null;
-            return str;
+            return null;
         }
-        return text;
     }
 
     /// <summary>
@@ -157,7 +153,7 @@ public class LocalizationManager : Singleton<LocalizationManager>
             this.NotifyAll();
         }
         // The saved name is read back by DetectDefaultLocale on the next start.
-        PlayerPrefs.SetString("LocalizationManager.lastLocale", key.ToString());
+        PlayerPrefs.SetString(LocalizationManager.KEY_LAST_LOCALE, key.ToString());
         PlayerPrefs.Save();
     }
 
@@ -184,19 +180,19 @@ public class LocalizationManager : Singleton<LocalizationManager>
         {
             return key;
         }
-        string str = null;
-        if (parser.phrases.TryGetValue(key, out str))
+        string text;
+        if (parser.phrases.TryGetValue(key, out text))
         {
-            if (str.Length == 0)
+            if (text.Length == 0)
             {
-                str = string.Concat("Empty Key: ", key);
+                text = string.Concat("Empty Key: ", key);
             }
         }
         else
         {
-            str = string.Concat("Key not found: ", key);
+            text = string.Concat("Key not found: ", key);
         }
-        return str;
+        return text;
     }
 
     /// <summary>
@@ -205,18 +201,18 @@ public class LocalizationManager : Singleton<LocalizationManager>
     /// </summary>
     private POParser GetParser(string fileName)
     {
-        POParser pOParser;
-        if (!this.mParsers.TryGetValue(fileName, out pOParser))
+        POParser parser;
+        if (!this.mParsers.TryGetValue(fileName, out parser))
         {
             if (!this.mLocData.ContainsKey(this.mCurrentLocale) || !this.mLocData[this.mCurrentLocale].ContainsKey(fileName))
             {
                 return null;
             }
-            pOParser = new POParser();
-            pOParser.Load(this.mLocData[this.mCurrentLocale][fileName]);
-            this.mParsers.Add(fileName, pOParser);
+            parser = new POParser();
+            parser.Load(this.mLocData[this.mCurrentLocale][fileName]);
+            this.mParsers.Add(fileName, parser);
         }
-        return pOParser;
+        return parser;
     }
 
     /// <summary>
@@ -238,22 +234,22 @@ public class LocalizationManager : Singleton<LocalizationManager>
     /// </summary>
     private LocalizationManager.E_Locales DetectDefaultLocale()
     {
-        if (PlayerPrefs.HasKey("LocalizationManager.lastLocale"))
+        if (PlayerPrefs.HasKey(LocalizationManager.KEY_LAST_LOCALE))
         {
-            string str = PlayerPrefs.GetString("LocalizationManager.lastLocale");
-            LocalizationManager.E_Locales e_Locale = LocalizationManager.E_Locales.ru;
-            if (StringUtils.TryParseEnum<LocalizationManager.E_Locales>(str, out e_Locale))
+            string savedLocale = PlayerPrefs.GetString(LocalizationManager.KEY_LAST_LOCALE);
+            LocalizationManager.E_Locales locale;
+            if (StringUtils.TryParseEnum<LocalizationManager.E_Locales>(savedLocale, out locale))
             {
-                return e_Locale;
+                return locale;
             }
-            PlayerPrefs.DeleteKey("LocalizationManager.lastLocale");
+            PlayerPrefs.DeleteKey(LocalizationManager.KEY_LAST_LOCALE);
             PlayerPrefs.Save();
-            Debug.LogWarning(string.Concat("[LocalizationManager] unknown saved locale: ", str));
+            Debug.LogWarning(string.Concat("[LocalizationManager] unknown saved locale: ", savedLocale));
         }
-        return this.GetSocialDependentDefaultLocale();
+        return this.GetSystemLanguageDefaultLocale();
     }
 
-    private LocalizationManager.E_Locales GetSocialDependentDefaultLocale()
+    private LocalizationManager.E_Locales GetSystemLanguageDefaultLocale()
     {
         return (this.mRussianLangGroup.Contains(Application.systemLanguage) ? LocalizationManager.E_Locales.ru : LocalizationManager.E_Locales.en);
     }
