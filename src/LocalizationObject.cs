@@ -16,10 +16,6 @@ public class LocalizationObject : MonoBehaviour
 
     public event Action OnLablesLocalized;
 
-    public LocalizationObject()
-    {
-    }
-
     /// <summary>
     /// The label map is created here, so AddLabel and SetLabelKey must not be called before Start.
     /// The empty file name stands for the manager's default file.
@@ -56,7 +52,7 @@ public class LocalizationObject : MonoBehaviour
         }
         // Subscribing gives live updates; OnDestroy removes the handler so the singleton holds no
         // reference to a destroyed object.
-        Singleton<LocalizationManager>.instance.OnLocaleChanged += new Action(this.UpdateLocalization);
+        Singleton<LocalizationManager>.instance.OnLocaleChanged += this.UpdateLocalization;
         SaveCalls.Call(this.OnLablesLocalized);
     }
 
@@ -71,13 +67,13 @@ public class LocalizationObject : MonoBehaviour
     /// </summary>
     public void SetLabelKey(string fileName, UILabel label, string key)
     {
-        Dictionary<UILabel, string> mLocLabel;
-        if (!this.mLocLabels.TryGetValue(fileName, out mLocLabel))
+        Dictionary<UILabel, string> labelKeys;
+        if (!this.mLocLabels.TryGetValue(fileName, out labelKeys))
         {
-            mLocLabel = new Dictionary<UILabel, string>();
-            this.mLocLabels.Add(fileName, mLocLabel);
+            labelKeys = new Dictionary<UILabel, string>();
+            this.mLocLabels.Add(fileName, labelKeys);
         }
-        mLocLabel[label] = key;
+        labelKeys[label] = key;
         label.text = Singleton<LocalizationManager>.instance.GetStr(fileName, key);
     }
 
@@ -99,7 +95,7 @@ public class LocalizationObject : MonoBehaviour
 
     private void OnDestroy()
     {
-        Singleton<LocalizationManager>.instance.OnLocaleChanged -= new Action(this.UpdateLocalization);
+        Singleton<LocalizationManager>.instance.OnLocaleChanged -= this.UpdateLocalization;
     }
 
     [Serializable]

@@ -14,7 +14,7 @@ public class LocalizationScene : MonoBehaviour
 
     private Dictionary<UILabel, string> m_LocLabels;
 
-    private System.Action m_OnLocalize;
+    private Action m_OnLocalize;
 
     private bool m_Started;
 
@@ -46,12 +46,12 @@ public class LocalizationScene : MonoBehaviour
 
     public void AddListener(Action callback)
     {
-        this.m_OnLocalize = (Action)Delegate.Combine(this.m_OnLocalize, callback);
+        this.m_OnLocalize += callback;
     }
 
     public void RemoveListener(Action callback)
     {
-        this.m_OnLocalize = (Action)Delegate.Remove(this.m_OnLocalize, callback);
+        this.m_OnLocalize -= callback;
     }
 
     private void Start()
@@ -75,9 +75,9 @@ public class LocalizationScene : MonoBehaviour
     public void UpdateLocalization()
     {
         LocalizationManager localization = Singleton<LocalizationManager>.instance;
-        foreach (KeyValuePair<UILabel, string> mLocLabel in this.m_LocLabels)
+        foreach (KeyValuePair<UILabel, string> labelKey in this.m_LocLabels)
         {
-            mLocLabel.Key.text = localization.GetStr(string.Empty, mLocLabel.Value);
+            labelKey.Key.text = localization.GetStr(string.Empty, labelKey.Value);
         }
         if (this.m_OnLocalize != null)
         {
@@ -87,7 +87,7 @@ public class LocalizationScene : MonoBehaviour
 
     public static LocalizationScene TryToFindInScene()
     {
-        GameObject gameObjectWithTag = GameObject.FindGameObjectWithTag("LocalizationScene");
+        GameObject gameObjectWithTag = GameObject.FindGameObjectWithTag(LocalizationScene.LOC_SCENE_TAG);
         if (gameObjectWithTag == null)
         {
             return null;

@@ -35,23 +35,22 @@ public class PluralParser
     /// </summary>
     private string NumModificator(string inText, params string[] options)
     {
-        int num = int.Parse(inText);
-        int num1 = 0;
-        num1 = this.mPluralFunctions[this.mLocale](num);
-        return options[num1];
+        int count = int.Parse(inText);
+        int form = this.mPluralFunctions[this.mLocale](count);
+        return options[form];
     }
 
     public string Parse(string aText)
     {
-        string str = aText;
-        for (Match i = Regex.Match(str, this.mSearchPatern); i.Success; i = i.NextMatch())
+        string text = aText;
+        for (Match match = Regex.Match(text, this.mSearchPatern); match.Success; match = match.NextMatch())
         {
-            PluralParser.E_PluralFunctions e_PluralFunction = (PluralParser.E_PluralFunctions)Enum.Parse(typeof(PluralParser.E_PluralFunctions), i.Groups[2].Value);
+            PluralParser.E_PluralFunctions function = (PluralParser.E_PluralFunctions)Enum.Parse(typeof(PluralParser.E_PluralFunctions), match.Groups[2].Value);
             // Replace swaps every identical occurrence at once, so repeated identical forms are
             // expanded on the first match.
-            str = str.Replace(i.Groups[0].Value, this.mPluralModificators[e_PluralFunction](i.Groups[1].Value, i.Groups[3].Value.Split(new char[] { '|' })));
+            text = text.Replace(match.Groups[0].Value, this.mPluralModificators[function](match.Groups[1].Value, match.Groups[3].Value.Split('|')));
         }
-        return str;
+        return text;
     }
 
     /// <summary>
