@@ -2,10 +2,6 @@ using System;
 
 public class DisposableSingleton<T> : Singleton<T>, IDisposable where T : class, new()
 {
-    public DisposableSingleton()
-    {
-    }
-
     /// <summary>
     /// Clears the shared instance so the next instance access creates a new one.
     /// </summary>

@@ -19,14 +19,14 @@ public abstract class ObjectsPool<TObject> where TObject : class
 
     public void Clear()
     {
-        foreach (TObject mPool in this.m_Pool)
+        foreach (TObject idleObject in this.m_Pool)
         {
-            this.destroyObject(mPool);
+            this.destroyObject(idleObject);
         }
         this.m_Pool.Clear();
-        foreach (TObject mActiveObject in this.m_ActiveObjects)
+        foreach (TObject activeObject in this.m_ActiveObjects)
         {
-            this.destroyObject(mActiveObject);
+            this.destroyObject(activeObject);
         }
         this.m_ActiveObjects.Clear();
     }
@@ -38,9 +38,9 @@ public abstract class ObjectsPool<TObject> where TObject : class
     /// </summary>
     public void Flush()
     {
-        foreach (TObject mActiveObject in this.m_ActiveObjects)
+        foreach (TObject activeObject in this.m_ActiveObjects)
         {
-            this.m_Pool.Add(mActiveObject);
+            this.m_Pool.Add(activeObject);
         }
         this.m_ActiveObjects.Clear();
     }
@@ -51,7 +51,7 @@ public abstract class ObjectsPool<TObject> where TObject : class
     /// </summary>
     public TObject GetObject()
     {
-        TObject tObject = default(TObject);
+        TObject tObject;
         if (this.m_Pool.Count <= 0)
         {
             tObject = this.createObject();
@@ -75,7 +75,7 @@ public abstract class ObjectsPool<TObject> where TObject : class
     /// </summary>
     public void ReturnObject(TObject aObj)
     {
-        bool flag = this.m_ActiveObjects.Remove(aObj);
-        bool flag1 = this.m_Pool.Add(aObj);
+        this.m_ActiveObjects.Remove(aObj);
+        this.m_Pool.Add(aObj);
     }
 }

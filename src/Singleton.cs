@@ -12,7 +12,7 @@ public class Singleton<T> where T : class, new()
     {
         get
         {
-            if ((object)Singleton<T>.s_instance == null)
+            if (Singleton<T>.s_instance == null)
             {
                 Activator.CreateInstance<T>();
             }
