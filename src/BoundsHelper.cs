@@ -13,10 +13,10 @@ public static class BoundsHelper
     /// </summary>
     public static UnityEngine.Bounds Create(UnityEngine.Vector3 p1, UnityEngine.Vector3 p2)
     {
-        UnityEngine.Vector3 vector3 = p2 - p1;
-        UnityEngine.Vector3 vector31 = p1 + vector3 * 0.5f;
-        UnityEngine.Vector3 vector32 = new UnityEngine.Vector3(UnityEngine.Mathf.Abs(vector3.x), UnityEngine.Mathf.Abs(vector3.y), UnityEngine.Mathf.Abs(vector3.z));
-        return new UnityEngine.Bounds(vector31, vector32);
+        UnityEngine.Vector3 diagonal = p2 - p1;
+        UnityEngine.Vector3 center = p1 + diagonal * 0.5f;
+        UnityEngine.Vector3 size = new UnityEngine.Vector3(UnityEngine.Mathf.Abs(diagonal.x), UnityEngine.Mathf.Abs(diagonal.y), UnityEngine.Mathf.Abs(diagonal.z));
+        return new UnityEngine.Bounds(center, size);
     }
 
     /// <summary>
@@ -33,16 +33,12 @@ public static class BoundsHelper
     /// </summary>
     public static void Scale(ref UnityEngine.Bounds b, float value)
     {
-        UnityEngine.Vector3 vector3 = UnityEngine.Vector3.zero;
-        vector3 = b.size;
-        vector3 = vector3 * (value - 1f);
-        b.Expand(vector3);
+        b.Expand(b.size * (value - 1f));
     }
 
     public static void Scale(ref UnityEngine.Bounds b, UnityEngine.Vector3 scale)
     {
-        UnityEngine.Vector3 vector3 = UnityEngine.Vector3.zero;
-        vector3 = b.size;
+        UnityEngine.Vector3 vector3 = b.size;
         vector3.x = vector3.x * (scale.x - 1f);
         vector3.y = vector3.y * (scale.y - 1f);
         vector3.z = vector3.z * (scale.z - 1f);

@@ -51,13 +51,13 @@ namespace math
         [Conditional("RUN_TEST")]
         private void test()
         {
-            float single = 0f;
+            float sumArea = 0f;
             for (int i = 0; i < this.m_Pieces.Count; i++)
             {
-                single = single + RectHelper.GetArea(this.m_Pieces[i].borders);
+                sumArea = sumArea + RectHelper.GetArea(this.m_Pieces[i].borders);
             }
-            bool single1 = Mathf.Approximately(single, RectHelper.GetArea(this.m_Area));
-            UnityEngine.Debug.Log("[AreaSplit] Test successfully passed. Sum area: " + single);
+            bool sameArea = Mathf.Approximately(sumArea, RectHelper.GetArea(this.m_Area));
+            UnityEngine.Debug.Log("[AreaSplit] Test successfully passed. Sum area: " + sumArea);
         }
 
         /// <summary>
@@ -249,8 +249,8 @@ namespace math
                     rect.yMax = splitLine.coord;
                     rect1.yMin = splitLine.coord;
                 }
-                int num1 = this.createNewRegion(rect);
-                num1 = num1 + this.createNewRegion(rect1);
+                this.createNewRegion(rect);
+                this.createNewRegion(rect1);
             }
 
             private class SplitLine
@@ -258,10 +258,6 @@ namespace math
                 public bool isX;
 
                 public float coord;
-
-                public SplitLine()
-                {
-                }
             }
         }
     }

@@ -54,12 +54,12 @@ namespace math
         /// </summary>
         public bool Contains(float value)
         {
-            return (value < this.min ? false : value <= this.max);
+            return value >= this.min && value <= this.max;
         }
 
         public bool ContainsStrict(float value)
         {
-            return (value <= this.min ? false : value < this.max);
+            return value > this.min && value < this.max;
         }
 
         /// <summary>
