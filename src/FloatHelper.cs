@@ -40,14 +40,14 @@ public static class FloatHelper
     public static void RunTest()
     {
         Debug.Log("[FloatHelper] run test");
-        float single = 0.4499f;
-        float single1 = single / 100f / 0.01f;
+        float value = 0.4499f;
+        float roundTripValue = value / 100f / 0.01f;
         Color color = new Color(0.51f, 0.51f, 0.51f, 0.51f);
-        Color color1 = color / 0.99f * 0.99f;
-        color1 *= 0.95f;
-        Vector3 vector3 = new Vector3(0.99f, 0.99f, 0.99f);
-        Vector3 vector31 = vector3 * 1.000001f;
-        vector31 *= 0.95f;
+        Color roundTripColor = color / 0.99f * 0.99f;
+        roundTripColor *= 0.95f;
+        Vector3 vector = new Vector3(0.99f, 0.99f, 0.99f);
+        Vector3 scaledVector = vector * 1.000001f;
+        scaledVector *= 0.95f;
         Debug.Log("[FloatHelper] test completed");
     }
 }
