@@ -38,10 +38,10 @@ public static class BoundsHelper
 
     public static void Scale(ref UnityEngine.Bounds b, UnityEngine.Vector3 scale)
     {
-        UnityEngine.Vector3 vector3 = b.size;
-        vector3.x = vector3.x * (scale.x - 1f);
-        vector3.y = vector3.y * (scale.y - 1f);
-        vector3.z = vector3.z * (scale.z - 1f);
-        b.Expand(vector3);
+        UnityEngine.Vector3 growth = b.size;
+        growth.x = growth.x * (scale.x - 1f);
+        growth.y = growth.y * (scale.y - 1f);
+        growth.z = growth.z * (scale.z - 1f);
+        b.Expand(growth);
     }
 }
